@@ -1,0 +1,7 @@
+namespace TelvoVio
+{
+    public class ChartAxisXReferencePasteEventArgs
+    {
+        public string Reference { get; set; }
+    }
+}

@@ -1,0 +1,41 @@
+namespace WPF.Controls
+{
+    using System.Windows;
+    using System.Windows.Controls;
+
+    public class RedTextBox : TextBox
+    {
+        public static readonly DependencyProperty IsAutoVersionProperty = DependencyProperty.Register("IsAutoVersion", typeof(bool), typeof(RedTextBox));
+        public static readonly DependencyProperty HideFreewareProperty = DependencyProperty.Register("HideFreeware", typeof(bool), typeof(RedTextBox));
+        public static readonly DependencyProperty HideSharewareProperty = DependencyProperty.Register("HideShareware", typeof(bool), typeof(RedTextBox));
+
+        public string HelpLink { get; set; }
+        public bool HideFreeware { get { return (bool)GetValue(HideFreewareProperty); } set { SetValue(HideFreewareProperty, value); } }
+        public bool HideShareware { get { return (bool)GetValue(HideSharewareProperty); } set { SetValue(HideSharewareProperty, value); } }
+        public bool IsAutoVersion { get { return (bool)GetValue(IsAutoVersionProperty); } set { SetValue(IsAutoVersionProperty, value); } }
+
+        public RedTextBox() : base()
+        {
+            Version.VersionChanged += new Version.VersionChangedEventHandler(Global_VersionChanged);
+        }
+
+        protected virtual void Global_VersionChanged(object sender, Version.VersionChangedEventArgs e)
+        {
+            if (IsAutoVersion)
+            {
+                if (HideFreeware && e.IsFreeware)
+                {
+                    Visibility = Visibility.Collapsed;
+                }
+                else if (HideShareware && e.IsShareware)
+                {
+                    Visibility = Visibility.Collapsed;
+                }
+                else
+                {
+                    Visibility = Visibility.Visible;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,414 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+
+
+namespace TelvoVio {
+	public partial class ChartAxisXBase : DockPanel {
+		public ChartAxisXBase(object cb) {
+			InitializeComponent();
+			this.chartBox = cb;
+            InitToolTips();
+            ToolTip_ToolTipRegionChangeFinished(new ToolTipRegionChangedEventArgs { Region = Tools.ToolTipRegion });
+            Tools.ToolTipRegionChangeFinished += ToolTip_ToolTipRegionChangeFinished;
+        }
+
+		public delegate void OpeningEventHandler();
+
+		static public event OpeningEventHandler Opening;
+		static public void OnOpening() {
+			if (Opening!= null)
+				Opening();
+		}
+
+		public void Refresh(object sender, ChartAxisXEventArgs e) {
+			var cb = (sender as Canvas).Name;
+
+			chartBox = sender;
+			SetReferenceText(e.EscReference);
+			SetAxisXInterval(e.Interval);
+			SetAxisName(e.Title);
+			SetLogarithmic(e);
+			SetGridMode(e.GridEnabled);
+		}
+
+		static public event ChartAxisXChangedEventHandler ChartAxisXChanged;
+
+		public void OnChartAxisXChanged(object receiver, ChartAxisXEventArgs e) {
+			e.EscReference = ReferenceX;
+			e.Interval= Interval;
+			e.Title = AxisTitle;
+			e.Logarithmic = IsLogarithmic;
+			e.LogBase = LogarithmicBase;
+			e.MinimumValue = MinimumValue;
+			e.GridEnabled = GridEnabled;
+			if (ChartAxisXChanged!= null)
+				ChartAxisXChanged(chartBox, e);
+
+		}
+
+		static public ChartAxisXBase ChartAxisXPanel { get; set; }
+
+		static public ChartAxisXBase OpenChartAxisXDialog(object cb) {
+			if (ChartAxisXPanel != null)
+				return null;
+			ChartAxisXPanel = new ChartAxisXBase(cb);
+			ChartAxisXPanel.Border.BorderThickness = new Thickness(0);
+			ChartAxisXPanel.HorizontalAlignment = HorizontalAlignment.Right;
+			Grid.SetColumn(ChartAxisXPanel, 3);
+			Grid.SetRow(ChartAxisXPanel, 0);
+			var animation = new DoubleAnimation(0, ChartAxisXPanel.ChartAxisDockPanel.Width, 
+				new Duration(System.TimeSpan.FromMilliseconds(180)));
+			ChartAxisXPanel.BeginAnimation(FrameworkElement.WidthProperty, animation);
+
+			OnOpening();
+			return ChartAxisXPanel;
+		}
+
+		public static void Close() {
+			if (ChartAxisXPanel == null)
+				return;
+			var animation = new DoubleAnimation(ChartAxisXPanel.ChartAxisDockPanel.Width, 0, 
+				new Duration(System.TimeSpan.FromMilliseconds(180)));
+			animation.Completed += ChartXAxisMargin_Completed;
+			ChartAxisXPanel.BeginAnimation(FrameworkElement.WidthProperty, animation);
+		}
+
+		static void ChartXAxisMargin_Completed(object sender, System.EventArgs e) {
+			if (Closed != null)
+				Closed(ChartAxisXPanel);
+			ChartAxisXPanel = null;
+		}
+
+		public delegate void ChartAxisXPanelClosedHandler(object sender);
+
+		public static event ChartAxisXPanelClosedHandler Closed;
+
+
+		void ButtonClose_Click(object sender, RoutedEventArgs e) {
+			Close();
+			e.Handled = true;
+		}
+
+		#region Animations
+
+		static public Brush PanelBrush {
+			get { return _PanelBrush; }
+			set {
+				_PanelBrush = value;
+				if (ChartAxisXPanel != null)
+					ChartAxisXPanel.SetPanelBrush();
+			}
+		} static Brush _PanelBrush = Brushes.AntiqueWhite;
+
+		void SetPanelBrush() {
+			this.Background = PanelBrush;
+		}
+
+
+
+		#endregion
+
+		public delegate void ChartAxisXChangedEventHandler(object receiver, ChartAxisXEventArgs e);
+
+		public object chartBox { get; set; }
+
+		#region Reference Events and Methods
+
+		string ReferenceX { get; set; }
+
+		void ButtonXAxisReferencePaste_Click(object sender, RoutedEventArgs e) {
+			OnChartAxisXReferencePaste(chartBox, new ChartAxisXReferencePasteEventArgs());
+		}
+
+		static public event ChartAxisXReferencePasteEventHandler ChartAxisXReferencePaste;
+
+		public void OnChartAxisXReferencePaste(object sender, ChartAxisXReferencePasteEventArgs e) {
+			if (ChartAxisXReferencePaste != null)
+				ChartAxisXReferencePaste(chartBox, e);
+
+			ReferenceX = e.Reference;
+			OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
+		}
+
+		void ButtonXAxisReferenceClear_Click(object sender, RoutedEventArgs e) {
+			ReferenceX = "";
+			OnChartAxisXReferencePaste(chartBox, new ChartAxisXReferencePasteEventArgs());
+		}
+
+		void ButtonXAxisReferenceApply_Click(object sender, RoutedEventArgs e) {
+			OnAxisXApply(chartBox);
+		}
+
+		static public event AxisXApplyEventHandler AxisXApply;
+
+		public void OnAxisXApply(object receiver) {
+			if (AxisXApply != null)
+				AxisXApply(receiver);
+		}
+		public void SetReferenceText(string s) {
+			if (s != null) {
+				ReferenceX = s;
+				TBXAxisXReference.Text =
+					Tools.AsciiToUnicode(s);
+			}
+		}
+		public delegate void ChartAxisXReferencePasteEventHandler(object sender, ChartAxisXReferencePasteEventArgs e);
+		public delegate void AxisXApplyEventHandler(object receiver);
+
+		#endregion
+
+		#region Axis Interval
+		double Interval { get; set; }
+
+		void ButtonXAxisIntervalAuto_Click(object sender, RoutedEventArgs e) {
+			Interval = double.NaN;
+			OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
+		}
+
+		void ButtonXAxisIntervalFix_Click(object sender, RoutedEventArgs e) {
+			try {
+				var i = System.Convert.ToDouble(TBAxisInterval.Text);
+				Interval = i;
+				OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
+			} catch (System.Exception ex) {
+				Tools.StatusMessage("Invalid interval value: " + ex.Message);
+				BtnXAxisIntervalFix.IsChecked = false;
+				System.Console.Beep();
+			}
+		}
+
+		void TextBlockXAxisInterval_TextChanged(object sender, TextChangedEventArgs e) {
+			BtnXAxisIntervalFix.IsChecked = false;
+		}
+
+		void SetAxisXInterval(double e) {
+			Interval = e;
+			if (!double.IsNaN(e)) {
+				TBAxisInterval.Text = e.ToString();
+			}
+			BtnXAxisIntervalAuto.IsChecked = double.IsNaN(e);
+			BtnXAxisIntervalFix.IsChecked = !double.IsNaN(e);
+		}
+
+		#endregion
+
+
+		#region AxisName
+
+		string AxisTitle { get; set; } = "";
+
+		void ButtonXAxisNameClear_Click(object sender, RoutedEventArgs e) {
+			AxisTitle = "";
+			OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
+		}
+
+		void ButtonXAxisNameApply_Click(object sender, RoutedEventArgs e) {
+			AxisTitle = TBXAxisXName.Text;
+			OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
+		}
+
+		void SetAxisName(string e) {
+			AxisTitle = e;
+			TBXAxisXName.Text = e;
+		}
+
+
+		#endregion
+
+		#region Logarithm
+
+			bool IsLogarithmic { get; set; } = false;
+
+			double LogarithmicBase { get; set; } = 10;
+
+
+				double MinimumValue { get; set; } = 1;
+
+			bool GridEnabled { get; set; } = false;
+
+			void ButtonAxisXLogaritmic_Click(object sender, RoutedEventArgs e) {
+				IsLogarithmic = !IsLogarithmic;
+				OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
+			}
+
+			void ButtonXLogBase_Click(object sender, RoutedEventArgs e) {
+				if (sender == ButtonXLogBaseDown) {
+					if (LogarithmicBase > 2)
+						LogarithmicBase = LogarithmicBase - 2;
+				} else {
+					if (LogarithmicBase < 10)
+						LogarithmicBase = LogarithmicBase + 2;
+				}
+				if (IsLogarithmic)
+					OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
+			}
+
+			void ButtonMinimumX_Click(object sender, RoutedEventArgs e) {
+				if (double.IsNaN(MinimumValue))
+					MinimumValue = 1; // discart Min Auto
+				if (sender == ButtonMinimumXDown) {
+					if (MinimumValue > 1)
+						MinimumValue = MinimumValue / 10;
+				} else {
+					if (MinimumValue < 1000000)
+						MinimumValue = MinimumValue * 10;
+
+				}
+				if (IsLogarithmic)
+					OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
+			}
+
+			void SetLogarithmic(ChartAxisXEventArgs e) {
+				IsLogarithmic = e.Logarithmic;
+				ButtonAxisXLogaritmic.IsChecked = e.Logarithmic;
+				LogarithmicBase = e.LogBase;
+				TextBlockXLogBase.Text = e.LogBase.ToString();
+				MinimumValue = e.MinimumValue;
+				TextBlockMinimumX.Text = e.MinimumValue.ToString();
+			}
+
+			void ChartGridXEnabled_Click(object sender, RoutedEventArgs e) {
+				GridEnabled = !GridEnabled;
+				OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
+			}
+
+			void SetGridMode(bool e) {
+				GridEnabled = e;
+				BtnGridXEnabled.IsChecked= e;
+			}
+
+		#endregion
+
+		#region Axis Value Format
+
+		string Format { get; set; }
+
+		void ButtonAxisXFormatClear_Click(object sender, RoutedEventArgs e) {
+			Format = "";
+		}
+
+		void ButtonAxisXFormatApply_Click(object sender, RoutedEventArgs e) {
+			Format = TextBoxAxisXFormat.Text;
+		}
+		void SetFormat(string e) {
+			TextBoxAxisXFormat.Text = e;
+		}
+
+
+		#endregion
+
+		RedToolTip ReferenceToolTip = new RedToolTip();
+		RedToolTip TitleToolTip = new RedToolTip();
+		RedToolTip IntervalToolTip = new RedToolTip();
+		RedToolTip AutoModeToolTip = new RedToolTip();
+		RedToolTip LogarithmicToolTip = new RedToolTip();
+		RedToolTip LogarithmicBaseToolTip = new RedToolTip();
+		RedToolTip MinLogarithmicValueToolTip = new RedToolTip();
+		RedToolTip GridToolTip = new RedToolTip();
+
+        void InitToolTips() {
+            TBReference.ToolTip = ReferenceToolTip;
+            BtnXAxisReferencePaste.ToolTip = ReferenceToolTip;
+            TBXAxisXReference.ToolTip = ReferenceToolTip;
+
+            TBTitle.ToolTip = TitleToolTip;
+            TBXAxisXName.ToolTip = TitleToolTip;
+
+            TBInterval.ToolTip = IntervalToolTip;
+            TBAutoInterval.ToolTip = AutoModeToolTip;
+            BtnXAxisIntervalAuto.ToolTip = AutoModeToolTip;
+            TBFixedSteps.ToolTip = IntervalToolTip;
+            BtnXAxisIntervalFix.ToolTip = IntervalToolTip;
+            TBAxisInterval.ToolTip = IntervalToolTip;
+
+            TextBlockLogarithmic.ToolTip = LogarithmicToolTip;
+            ButtonAxisXLogaritmic.ToolTip = LogarithmicToolTip;
+
+            TextBlockLogarithmicBase.ToolTip = LogarithmicBaseToolTip;
+            TextBlockXLogBase.ToolTip = LogarithmicBaseToolTip;
+
+            TBMinimumValue.ToolTip = MinLogarithmicValueToolTip;
+            TextBlockMinimumX.ToolTip = MinLogarithmicValueToolTip;
+
+            TBGrid.ToolTip = GridToolTip;
+            BtnGridXEnabled.ToolTip = GridToolTip;
+        }
+
+        void ToolTip_ToolTipRegionChangeFinished(ToolTipRegionChangedEventArgs e) {
+            var t1 = "Reference";
+            string d1;
+
+            var t2 = "Titel";
+            string d2;
+
+            var t3 = "Interval";
+            string d3;
+
+            var t4 = "Auto mode";
+            string d4;
+
+            var t5 = "Logarithmic";
+            string d5;
+
+            var t6 = "Logarithmic base";
+            string d6;
+
+            var t7 = "Minimum value";
+            string d7;
+
+            var t8 = "Grid";
+            string d8;
+
+            if (e.Region == "German") {
+                d1 = "Setzt die selektierte Variable als Referenz der Achse ein.";
+                d2 = "Beschriftung der Achse.";
+                d3 = "Legt den Abstand der Label auf der Achse fest.";
+                d4 = "Der Abstand der Label auf der Achse wird automatisch bestimmt.";
+                d5 = "Schaltet logarithmische Skala der Achse ein oder aus.";
+                d6 = "Bestimmt die Basis des Logarithmus der logarithmischen Skala.";
+                d7 = "Legt den Minimum Wert der Achse fest.";
+                d8 = "Schaltet das Gitter der Achse ein oder aus.";
+            } else {
+                d1 = "Paste the selected variable as axis reference.";
+                d2 = "Axis title.";
+                d3  = "Sets the gap after which the labels or grids will repeat in this axis.";
+                d4  = "The gap after which the labels or grids will repeat is set automatically.";
+                d5 = "Sets whether the Axis scale is Logarithmic or not.";
+                d6 = "Sets the base of the logarithm for logarithmic axis.";
+                d7 = "Sets the minimum limit for the axis.";
+                d8 = "Enable or disable the axis grid.";
+            }
+            ReferenceToolTip.Title = t1;
+            ReferenceToolTip.Description = d1;
+
+            TitleToolTip.Title = t2;
+            TitleToolTip.Description = d2;
+
+            IntervalToolTip.Title = t3;
+            IntervalToolTip.Description = d3;
+
+            AutoModeToolTip.Title = t4;
+            AutoModeToolTip.Description = d4;
+
+            LogarithmicToolTip.Title = t5;
+            LogarithmicToolTip.Description = d5;
+
+            LogarithmicBaseToolTip.Title = t6;
+            LogarithmicBaseToolTip.Description = d6;
+
+            MinLogarithmicValueToolTip.Title = t7;
+            MinLogarithmicValueToolTip.Description = d7;
+
+            GridToolTip.Title = t8;
+            GridToolTip.Description = d8;
+        }
+
+        private void ChartAxisStackPanel_MouseRightButtonDown(object sender, MouseButtonEventArgs e) {
+            Tools.OnRightMouseHelpClick(sender, new RightMouseHelpClickEventArg { Help = "ChartAxisXPanel" });
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace TelvoVio {
+	public class ChartAxisYReferencePasteEventArgs {
+		public string Reference { get; set; }
+	}
+}
