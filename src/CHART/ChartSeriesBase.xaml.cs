@@ -420,4 +420,12 @@ namespace TelvoVio
     {
         public System.Windows.Media.Color color;
     }
+
+    public class ChartLegendChangedEventArgs
+    {
+        public bool LegendVisible { get; set; }
+        public string ColorSet { get; set; }
+        public LegendAlign LegendDock { get; set; }
+        public string[] SeriesName { get; set; }
+    }
 }

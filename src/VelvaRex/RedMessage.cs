@@ -25,4 +25,18 @@ namespace VelvaRex
         /// </summary>
         Cancel = 2
     }
+
+    public static class MessageBox
+    {
+        /// <summary>
+        /// Sagt, dass diese Funktion in der Freeware-Version nicht verfügbar ist (in der Sprache der Tooltips).
+        /// </summary>
+        public static void FreewareAlert()
+        {
+            if (Tools.ToolTipRegion == "German")
+                System.Windows.MessageBox.Show("Diese Funktion ist in der Freeware-Version nicht verfügbar.", "Freeware");
+            else
+                System.Windows.MessageBox.Show("This function is not available in the freeware version.", "Freeware");
+        }
+    }
 }

@@ -1,7 +1,4 @@
-using RedChartTables;
 using RedColorPicker;
-using RedMath;
-using TelvoVio.Properties;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,0 +1,8 @@
+namespace WPF.Controls
+{
+    using Microsoft.Windows.Controls.Ribbon;
+
+    public class RedRibbonMenuItem : RibbonMenuItem
+    {
+    }
+}
