@@ -192,6 +192,7 @@ namespace TelvoVio
 
         private void SetColorSetButton(string s)
         {
+            ColorSet = s;
             foreach (var item in ColorSetPanel.Children)
             {
                 if (item is Button)
@@ -243,6 +244,7 @@ namespace TelvoVio
 
         private void SetLegendAlign(LegendAlign la)
         {
+            LegendDock = la;
             foreach (var item in GridLegendAlign.Children)
             {
                 if (item is ValueToggleButton)

@@ -33,6 +33,7 @@ namespace TelvoVio {
 			SetAxisName(e.Title);
 			SetLogarithmic(e);
 			SetGridMode(e.GridEnabled);
+			SetFormat(e.Format);
 		}
 
 		static public event ChartAxisXChangedEventHandler ChartAxisXChanged;
@@ -45,6 +46,7 @@ namespace TelvoVio {
 			e.LogBase = LogarithmicBase;
 			e.MinimumValue = MinimumValue;
 			e.GridEnabled = GridEnabled;
+			e.Format = Format;
 			if (ChartAxisXChanged!= null)
 				ChartAxisXChanged(chartBox, e);
 
@@ -136,7 +138,7 @@ namespace TelvoVio {
 
 		void ButtonXAxisReferenceClear_Click(object sender, RoutedEventArgs e) {
 			ReferenceX = "";
-			OnChartAxisXReferencePaste(chartBox, new ChartAxisXReferencePasteEventArgs());
+			OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
 		}
 
 		void ButtonXAxisReferenceApply_Click(object sender, RoutedEventArgs e) {
@@ -289,12 +291,15 @@ namespace TelvoVio {
 
 		void ButtonAxisXFormatClear_Click(object sender, RoutedEventArgs e) {
 			Format = "";
+			OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
 		}
 
 		void ButtonAxisXFormatApply_Click(object sender, RoutedEventArgs e) {
 			Format = TextBoxAxisXFormat.Text;
+			OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
 		}
 		void SetFormat(string e) {
+			Format = e;
 			TextBoxAxisXFormat.Text = e;
 		}
 
