@@ -114,7 +114,7 @@ namespace RedColorPicker
             IsSliderEventEnabled = true;
             SliderBlue.Value = c.B;
 
-            SetValue(PickColorProperty, c);
+            SetPickColor("Slider", c);
         }
 
         private void SetPickColor(string sender, System.Windows.Media.Color c)
