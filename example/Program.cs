@@ -19,7 +19,7 @@ namespace TelvoVio.Example
         {
             TitleText = "", TitleFontSize = 12, TitleFontColor = System.Windows.Media.Colors.Black, BorderThickness = 1,
             BorderColor = System.Windows.Media.Colors.Silver, BackgroundColor = System.Windows.Media.Colors.White,
-            AxisEnabled = true, Theme = 1, LegendDock = LegendAlign.Right
+            AxisEnabled = true, Theme = 1, LegendDock = LegendAlign.Right, ShowLegend = true
         };
         static ChartSettingsChangedEventArgs plotSettings = chartSettings;
         static ChartAxisXEventArgs axisX = new ChartAxisXEventArgs { Title = "", Interval = double.NaN, LogBase = 10, MinimumValue = 1, Format = "" };
@@ -90,6 +90,7 @@ namespace TelvoVio.Example
             ChartSettingsBase.ChartSettingsChanged += (s, e) =>
             {
                 chartSettings = e;
+                e.ShowLegend = legend.LegendVisible;
                 chartToolBox.InitSettingStatus(e);
                 Status("Chart: title \"" + e.TitleText + "\" " + e.TitleFontSize + " " + e.TitleFontColor + ", border " + e.BorderThickness + " " + e.BorderColor + ", background " + e.BackgroundColor
                     + ", crosslines " + e.CrossLines + ", 3D " + e.View3D + ", shadow " + e.Shadow + ", scrollbars " + e.ScrollbarEnabled + ", zoom " + e.ZoomEnabled + ", labels " + e.LabelEnabled
@@ -120,6 +121,7 @@ namespace TelvoVio.Example
             ChartSeriesBase.ChartLegendChanged += (s, e) =>
             {
                 legend = e;
+                chartToolBox.SetShowLegend(e.LegendVisible);
                 Status("Legend: visible " + e.LegendVisible + ", colour set " + e.ColorSet + ", position " + e.LegendDock + ", series " + string.Join(", ", e.SeriesName));
                 ChartSeriesBase.ChartSeriesDockPanel?.Refresh(chartBox, e);
             };
@@ -148,7 +150,10 @@ namespace TelvoVio.Example
             Tools.RightMouseHelpClick += (s, e) => Status("Help: " + e.Help);
             Tools.StatusMessageChanged += Status;
 
+            chartToolBox.InitSettingStatus(chartSettings);
+
             // the chart has no reference yet
+            chartToolBox.XBtnRefY.FlashTerminated += s => chartToolBox.Dispatcher.BeginInvoke(new Action(() => chartToolBox.XBtnRefY.StopFlash(false)));
             chartToolBox.XBtnRefY.StartFlash(2000);
 
             new Application().Run(new Window { Title = "TelvoVio", Width = 1200, Height = 700, Content = grid });
