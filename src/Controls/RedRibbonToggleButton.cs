@@ -90,6 +90,9 @@ namespace WPF.Controls
 
         private void RunTimer()
         {
+            LimitTimer?.Dispose();
+            UpTimer?.Dispose();
+            DownTimer?.Dispose();
             UpTimer = new System.Timers.Timer(UpTime);
             DownTimer = new System.Timers.Timer(DownTime);
             LimitTimer = new System.Timers.Timer(LimitTime);
@@ -152,14 +155,14 @@ namespace WPF.Controls
             UpTime = up;
             DownTime = down;
             StartHigh = startHigh;
-            StartFlash(seconds);
+            StartFlash(seconds * 1000);
         }
 
         public void StopFlash(bool check)
         {
-            LimitTimer.Stop();
-            UpTimer.Stop();
-            DownTimer.Stop();
+            LimitTimer?.Stop();
+            UpTimer?.Stop();
+            DownTimer?.Stop();
             IsChecked = check;
         }
         #endregion

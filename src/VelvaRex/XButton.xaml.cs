@@ -68,6 +68,9 @@ namespace TelvoVio
         {
             InitializeComponent();
             WPF.Controls.Version.VersionChanged += new WPF.Controls.Version.VersionChangedEventHandler(Version_VersionChanged);
+            // the static event holds the button only while it is shown, so a closed window can be collected
+            Loaded += delegate { WPF.Controls.Version.VersionChanged -= Version_VersionChanged; WPF.Controls.Version.VersionChanged += Version_VersionChanged; };
+            Unloaded += delegate { WPF.Controls.Version.VersionChanged -= Version_VersionChanged; };
         }
 
         void Version_VersionChanged(object sender, WPF.Controls.Version.VersionChangedEventArgs e)

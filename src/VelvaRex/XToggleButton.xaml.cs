@@ -126,6 +126,10 @@ namespace TelvoVio
 
         private void RunTimer()
         {
+            LimitTimer?.Dispose();
+            UpTimer?.Dispose();
+            DownTimer?.Dispose();
+
             UpTimer = new System.Timers.Timer(UpTime);
             DownTimer = new System.Timers.Timer(DownTime);
             LimitTimer = new System.Timers.Timer(LimitTime);
@@ -201,14 +205,14 @@ namespace TelvoVio
             DownTime = down;
             StartHigh = startHigh;
 
-            StartFlash(seconds);
+            StartFlash(seconds * 1000);
         }
 
         public void StopFlash(Boolean check)
         {
-            LimitTimer.Stop();
-            UpTimer.Stop();
-            DownTimer.Stop();
+            LimitTimer?.Stop();
+            UpTimer?.Stop();
+            DownTimer?.Stop();
 
             IsChecked = check;
         }

@@ -198,10 +198,10 @@ namespace RedColorPicker
         {
             if (e.Key == Key.Return)
             {
-                byte a = TextAlpha.Text.Length > 0 ? Convert.ToByte(TextAlpha.Text) : (byte)0;
-                byte r = TextRed.Text.Length > 0 ? Convert.ToByte(TextRed.Text) : (byte)0;
-                byte g = TextGreen.Text.Length > 0 ? Convert.ToByte(TextGreen.Text) : (byte)0;
-                byte b = TextBlue.Text.Length > 0 ? Convert.ToByte(TextBlue.Text) : (byte)0;
+                byte.TryParse(TextAlpha.Text, out byte a);
+                byte.TryParse(TextRed.Text, out byte r);
+                byte.TryParse(TextGreen.Text, out byte g);
+                byte.TryParse(TextBlue.Text, out byte b);
                 Color c = System.Windows.Media.Color.FromArgb(a, r, g, b);
                 SetPickColor("", c);
             }
@@ -209,8 +209,9 @@ namespace RedColorPicker
 
         private void TextBox_KeyUp(object sender, KeyEventArgs e)
         {
+            int value;
             if ((sender as TextBox).Text.Length > 0)
-                if (Convert.ToInt32((sender as TextBox).Text) > 255)
+                if (!int.TryParse((sender as TextBox).Text, out value) || value > 255)
                     (sender as TextBox).Text = "255";
         }
 
