@@ -63,7 +63,7 @@ namespace TelvoVio {
 			Grid.SetColumn(ChartAxisXPanel, 3);
 			Grid.SetRow(ChartAxisXPanel, 0);
 			var animation = new DoubleAnimation(0, ChartAxisXPanel.ChartAxisDockPanel.Width, 
-				new Duration(System.TimeSpan.FromMilliseconds(180)));
+				new Duration(System.TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
 			ChartAxisXPanel.BeginAnimation(FrameworkElement.WidthProperty, animation);
 
 			OnOpening();
@@ -74,7 +74,7 @@ namespace TelvoVio {
 			if (ChartAxisXPanel == null)
 				return;
 			var animation = new DoubleAnimation(ChartAxisXPanel.ChartAxisDockPanel.Width, 0, 
-				new Duration(System.TimeSpan.FromMilliseconds(180)));
+				new Duration(System.TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
 			animation.Completed += ChartXAxisMargin_Completed;
 			ChartAxisXPanel.BeginAnimation(FrameworkElement.WidthProperty, animation);
 		}
@@ -173,8 +173,7 @@ namespace TelvoVio {
 
 		void ButtonXAxisIntervalFix_Click(object sender, RoutedEventArgs e) {
 			try {
-				var i = System.Convert.ToDouble(TBAxisInterval.Text);
-				Interval = i;
+				Interval = System.Convert.ToDouble(TBAxisInterval.Text);
 				OnChartAxisXChanged(chartBox, new ChartAxisXEventArgs());
 			} catch (System.Exception ex) {
 				Tools.StatusMessage("Invalid interval value: " + ex.Message);
@@ -344,72 +343,72 @@ namespace TelvoVio {
         }
 
         void ToolTip_ToolTipRegionChangeFinished(ToolTipRegionChangedEventArgs e) {
-            var t1 = "Reference";
-            string d1;
+            var ReferenceTitle = "Reference";
+            string ReferenceDescription;
 
-            var t2 = "Titel";
-            string d2;
+            var TitleTitle = "Titel";
+            string TitleDescription;
 
-            var t3 = "Interval";
-            string d3;
+            var IntervalTitle = "Interval";
+            string IntervalDescription;
 
-            var t4 = "Auto mode";
-            string d4;
+            var AutoModeTitle = "Auto mode";
+            string AutoModeDescription;
 
-            var t5 = "Logarithmic";
-            string d5;
+            var LogarithmicTitle = "Logarithmic";
+            string LogarithmicDescription;
 
-            var t6 = "Logarithmic base";
-            string d6;
+            var LogarithmicBaseTitle = "Logarithmic base";
+            string LogarithmicBaseDescription;
 
-            var t7 = "Minimum value";
-            string d7;
+            var MinLogarithmicValueTitle = "Minimum value";
+            string MinLogarithmicValueDescription;
 
-            var t8 = "Grid";
-            string d8;
+            var GridTitle = "Grid";
+            string GridDescription;
 
             if (e.Region == "German") {
-                d1 = "Setzt die selektierte Variable als Referenz der Achse ein.";
-                d2 = "Beschriftung der Achse.";
-                d3 = "Legt den Abstand der Label auf der Achse fest.";
-                d4 = "Der Abstand der Label auf der Achse wird automatisch bestimmt.";
-                d5 = "Schaltet logarithmische Skala der Achse ein oder aus.";
-                d6 = "Bestimmt die Basis des Logarithmus der logarithmischen Skala.";
-                d7 = "Legt den Minimum Wert der Achse fest.";
-                d8 = "Schaltet das Gitter der Achse ein oder aus.";
+                ReferenceDescription = "Setzt die selektierte Variable als Referenz der Achse ein.";
+                TitleDescription = "Beschriftung der Achse.";
+                IntervalDescription = "Legt den Abstand der Label auf der Achse fest.";
+                AutoModeDescription = "Der Abstand der Label auf der Achse wird automatisch bestimmt.";
+                LogarithmicDescription = "Schaltet logarithmische Skala der Achse ein oder aus.";
+                LogarithmicBaseDescription = "Bestimmt die Basis des Logarithmus der logarithmischen Skala.";
+                MinLogarithmicValueDescription = "Legt den Minimum Wert der Achse fest.";
+                GridDescription = "Schaltet das Gitter der Achse ein oder aus.";
             } else {
-                d1 = "Paste the selected variable as axis reference.";
-                d2 = "Axis title.";
-                d3  = "Sets the gap after which the labels or grids will repeat in this axis.";
-                d4  = "The gap after which the labels or grids will repeat is set automatically.";
-                d5 = "Sets whether the Axis scale is Logarithmic or not.";
-                d6 = "Sets the base of the logarithm for logarithmic axis.";
-                d7 = "Sets the minimum limit for the axis.";
-                d8 = "Enable or disable the axis grid.";
+                ReferenceDescription = "Paste the selected variable as axis reference.";
+                TitleDescription = "Axis title.";
+                IntervalDescription  = "Sets the gap after which the labels or grids will repeat in this axis.";
+                AutoModeDescription  = "The gap after which the labels or grids will repeat is set automatically.";
+                LogarithmicDescription = "Sets whether the Axis scale is Logarithmic or not.";
+                LogarithmicBaseDescription = "Sets the base of the logarithm for logarithmic axis.";
+                MinLogarithmicValueDescription = "Sets the minimum limit for the axis.";
+                GridDescription = "Enable or disable the axis grid.";
             }
-            ReferenceToolTip.Title = t1;
-            ReferenceToolTip.Description = d1;
+            ReferenceToolTip.Title = ReferenceTitle;
+            ReferenceToolTip.Description = ReferenceDescription;
 
-            TitleToolTip.Title = t2;
-            TitleToolTip.Description = d2;
+            TitleToolTip.Title = TitleTitle;
+            TitleToolTip.Description = TitleDescription;
 
-            IntervalToolTip.Title = t3;
-            IntervalToolTip.Description = d3;
+            IntervalToolTip.Title = IntervalTitle;
+            IntervalToolTip.Description = IntervalDescription;
 
-            AutoModeToolTip.Title = t4;
-            AutoModeToolTip.Description = d4;
+            AutoModeToolTip.Title = AutoModeTitle;
+            AutoModeToolTip.Description = AutoModeDescription;
 
-            LogarithmicToolTip.Title = t5;
-            LogarithmicToolTip.Description = d5;
+            LogarithmicToolTip.Title = LogarithmicTitle;
+            LogarithmicToolTip.Description = LogarithmicDescription;
 
-            LogarithmicBaseToolTip.Title = t6;
-            LogarithmicBaseToolTip.Description = d6;
+            LogarithmicBaseToolTip.Title = LogarithmicBaseTitle;
+            LogarithmicBaseToolTip.Description = LogarithmicBaseDescription;
 
-            MinLogarithmicValueToolTip.Title = t7;
-            MinLogarithmicValueToolTip.Description = d7;
+            MinLogarithmicValueToolTip.Title = MinLogarithmicValueTitle;
+            MinLogarithmicValueToolTip.Description = MinLogarithmicValueDescription;
 
-            GridToolTip.Title = t8;
-            GridToolTip.Description = d8;
+            GridToolTip.Title = GridTitle;
+            GridToolTip.Description = GridDescription;
         }
 
         private void ChartAxisStackPanel_MouseRightButtonDown(object sender, MouseButtonEventArgs e) {

@@ -105,7 +105,7 @@ namespace TelvoVio
             ChartAxisYPanel.HorizontalAlignment = HorizontalAlignment.Right;
             Grid.SetColumn(ChartAxisYPanel, 3);
             Grid.SetRow(ChartAxisYPanel, 0);
-            DoubleAnimation anim1 = new DoubleAnimation(0, ChartAxisYPanel.ChartAxisDockPanel.Width, new Duration(TimeSpan.FromMilliseconds(180)));
+            DoubleAnimation anim1 = new DoubleAnimation(0, ChartAxisYPanel.ChartAxisDockPanel.Width, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             ChartAxisYPanel.BeginAnimation(ChartAxisYBase.WidthProperty, anim1);
             OnOpening();
             return ChartAxisYPanel;
@@ -114,7 +114,7 @@ namespace TelvoVio
         public static void Close()
         {
             if (ChartAxisYPanel == null) return;
-            DoubleAnimation anim1 = new DoubleAnimation(ChartAxisYPanel.ChartAxisDockPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(180)));
+            DoubleAnimation anim1 = new DoubleAnimation(ChartAxisYPanel.ChartAxisDockPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             anim1.Completed += new EventHandler(ChartYAxisMargin_Completed);
             ChartAxisYPanel.BeginAnimation(ChartAxisYBase.WidthProperty, anim1);
         }
@@ -281,8 +281,7 @@ namespace TelvoVio
         {
             try
             {
-                double f = Convert.ToDouble(TBAxisInterval.Text);
-                Interval = f;
+                Interval = Convert.ToDouble(TBAxisInterval.Text);
                 OnChartAxisYChanged(chartBox, new ChartAxisYEventArgs());
             }
             catch (Exception)

@@ -115,7 +115,7 @@ namespace TelvoVio
             ChartSeriesDockPanel.HorizontalAlignment = HorizontalAlignment.Right;
             ChartSeriesDockPanel.SetValue(Grid.ColumnProperty, 3);
             ChartSeriesDockPanel.SetValue(Grid.RowProperty, 0);
-            DoubleAnimation da = new DoubleAnimation(0, ChartSeriesDockPanel.ChartSeriesPanel.Width, new Duration(TimeSpan.FromMilliseconds(180)));
+            DoubleAnimation da = new DoubleAnimation(0, ChartSeriesDockPanel.ChartSeriesPanel.Width, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             ChartSeriesDockPanel.BeginAnimation(ChartSeriesBase.WidthProperty, da);
             OnOpening();
             return ChartSeriesDockPanel;
@@ -124,7 +124,7 @@ namespace TelvoVio
         public static void Close()
         {
             if (ChartSeriesDockPanel == null) return;
-            DoubleAnimation da = new DoubleAnimation(ChartSeriesDockPanel.ChartSeriesPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(180)));
+            DoubleAnimation da = new DoubleAnimation(ChartSeriesDockPanel.ChartSeriesPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             da.Completed += ChartSeriesMargin_Completed;
             ChartSeriesDockPanel.BeginAnimation(FrameworkElement.WidthProperty, da);
         }
@@ -326,21 +326,21 @@ namespace TelvoVio
 
         private void InitToolTips()
         {
-            TBLegendVisibility.ToolTip = (object)LegendVisibilityToolTip;
-            ButtonLegendVisibility.ToolTip = (object)LegendVisibilityToolTip;
+            TBLegendVisibility.ToolTip = LegendVisibilityToolTip;
+            ButtonLegendVisibility.ToolTip = LegendVisibilityToolTip;
 
-            ButtonLegendLeftTop.ToolTip = (object)PositionToolTip;
-            ButtonLegendLeft.ToolTip = (object)PositionToolTip;
-            ButtonLegendTop.ToolTip = (object)PositionToolTip;
-            ButtonLegendRightTop.ToolTip = (object)PositionToolTip;
-            ButtonLegendRight.ToolTip = (object)PositionToolTip;
-            ButtonLegendLeftBottom.ToolTip= (object)PositionToolTip;
-            ButtonLegendBottom.ToolTip = (object)PositionToolTip;
-            ButtonLegendRightBottom.ToolTip = (object)PositionToolTip;
+            ButtonLegendLeftTop.ToolTip = PositionToolTip;
+            ButtonLegendLeft.ToolTip = PositionToolTip;
+            ButtonLegendTop.ToolTip = PositionToolTip;
+            ButtonLegendRightTop.ToolTip = PositionToolTip;
+            ButtonLegendRight.ToolTip = PositionToolTip;
+            ButtonLegendLeftBottom.ToolTip= PositionToolTip;
+            ButtonLegendBottom.ToolTip = PositionToolTip;
+            ButtonLegendRightBottom.ToolTip = PositionToolTip;
 
-            TBcolorSet.ToolTip = (object)ColorSetToolTip;
+            TBcolorSet.ToolTip = ColorSetToolTip;
 
-            TBSerienNames.ToolTip = (object)SeriesNamesToolTip;
+            TBSerienNames.ToolTip = SeriesNamesToolTip;
 
         }
 
@@ -385,10 +385,7 @@ namespace TelvoVio
 
         private void ChartAxisStackPanel_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
         {
-            RightMouseHelpClickEventArg ee = new RightMouseHelpClickEventArg();
-
-            ee.Help = "ChartAxisXPanel";
-            Tools.OnRightMouseHelpClick(sender, ee);
+            Tools.OnRightMouseHelpClick(sender, new RightMouseHelpClickEventArg() { Help = "ChartAxisXPanel" });
         }
     }
 

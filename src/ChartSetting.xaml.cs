@@ -123,7 +123,7 @@ namespace TelvoVio
             Grid.SetColumn(ChartSettingDockPanel, 3);
             Grid.SetRow(ChartSettingDockPanel, 0);
 
-            DoubleAnimation da = new DoubleAnimation(0, ChartSettingDockPanel.ChartSettingStackPanel.Width, new Duration(TimeSpan.FromMilliseconds(180)));
+            DoubleAnimation da = new DoubleAnimation(0, ChartSettingDockPanel.ChartSettingStackPanel.Width, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             ChartSettingDockPanel.BeginAnimation(DockPanel.WidthProperty, da);
 
             OnOpening();
@@ -135,7 +135,7 @@ namespace TelvoVio
         {
             if (ChartSettingDockPanel == null) return;
 
-            DoubleAnimation da = new DoubleAnimation(ChartSettingDockPanel.ChartSettingStackPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(180)));
+            DoubleAnimation da = new DoubleAnimation(ChartSettingDockPanel.ChartSettingStackPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             da.Completed += new EventHandler(ChartSettingsMargin_Completed);
             ChartSettingDockPanel.BeginAnimation(DockPanel.WidthProperty, da);
         }
@@ -587,111 +587,111 @@ namespace TelvoVio
 
         void ToolTip_ToolTipRegionChangeFinished(ToolTipRegionChangedEventArgs e)
         {
-            string title1 = "Title";
-            string description1;
-            string title2 = "Border";
-            string description2;
-            string title3 = "Background";
-            string description3;
-            string title4 = "Crosslines";
-            string description4;
-            string title5 = "3D view";
-            string description5;
-            string title6 = "Shadow";
-            string description6;
-            string title7 = "Scrollbars";
-            string description7;
-            string title8 = "Zoom";
-            string description8;
-            string title9 = "Label";
-            string description9;
-            string title10 = "Axis";
-            string description10;
-            string title11 = "Marker";
-            string description11;
-            string title12 = "Lighting";
-            string description12;
-            string title13 = "Light weight";
-            string description13;
-            string title14 = "Theme";
-            string description14;
+            string titleTitle = "Title";
+            string titleDescription;
+            string borderTitle = "Border";
+            string borderDescription;
+            string backgroundTitle = "Background";
+            string backgroundDescription;
+            string crosslinesTitle = "Crosslines";
+            string crosslinesDescription;
+            string view3dTitle = "3D view";
+            string view3dDescription;
+            string shadowTitle = "Shadow";
+            string shadowDescription;
+            string scrollbarsTitle = "Scrollbars";
+            string scrollbarsDescription;
+            string zoomTitle = "Zoom";
+            string zoomDescription;
+            string labelTitle = "Label";
+            string labelDescription;
+            string axisTitle = "Axis";
+            string axisDescription;
+            string markerTitle = "Marker";
+            string markerDescription;
+            string lightingTitle = "Lighting";
+            string lightingDescription;
+            string lightWeightTitle = "Light weight";
+            string lightWeightDescription;
+            string themeTitle = "Theme";
+            string themeDescription;
 
             if (e.Region == "German")
             {
-                description1 = "Kopfzeile Text und Einstellungen.";
-                description2 = "Breite und Farbe der Umrandung einstellen.";
-                description3 = "Farbe des Hintergrund einstellen.";
-                description4 = "Fadenkreuz ein- oder ausschalten.";
-                description5 = "Schaltet den 3D Effekt ein oder aus";
-                description6 = "Schaltet Schatten ein oder aus";
-                description7 = "Schaltet das Scrollen der Charts ein oder aus.";
-                description8 = "Schaltet den Zoom ein oder aus";
-                description9 = "Schaltet die Labels der Datenpunkte eine oder aus.";
-                description10 = "Schaltet die Anzeige der Achsen ein oder aus.";
-                description11 = "Schaltet die Markierung der Datenpunkte ein oder aus";
-                description12 = "Schaltet den Beleuchtungs Effekt ein oder aus.";
-                description13 = "Deaktiviert einige Features zur Beschleunigung der Anzeige";
-                description14 = "Auswahl zwischen 5 voreingestellten Themen.";
+                titleDescription = "Kopfzeile Text und Einstellungen.";
+                borderDescription = "Breite und Farbe der Umrandung einstellen.";
+                backgroundDescription = "Farbe des Hintergrund einstellen.";
+                crosslinesDescription = "Fadenkreuz ein- oder ausschalten.";
+                view3dDescription = "Schaltet den 3D Effekt ein oder aus";
+                shadowDescription = "Schaltet Schatten ein oder aus";
+                scrollbarsDescription = "Schaltet das Scrollen der Charts ein oder aus.";
+                zoomDescription = "Schaltet den Zoom ein oder aus";
+                labelDescription = "Schaltet die Labels der Datenpunkte eine oder aus.";
+                axisDescription = "Schaltet die Anzeige der Achsen ein oder aus.";
+                markerDescription = "Schaltet die Markierung der Datenpunkte ein oder aus";
+                lightingDescription = "Schaltet den Beleuchtungs Effekt ein oder aus.";
+                lightWeightDescription = "Deaktiviert einige Features zur Beschleunigung der Anzeige";
+                themeDescription = "Auswahl zwischen 5 voreingestellten Themen.";
             }
             else
             {
-                description1 = "Chart headline text settings.";
-                description2 = "Change border width and colour.";
-                description3 = "Change background colour.";
-                description4 = "Switch crosslines on or off.";
-                description5 = "Switch the 3D effect on or off.";
-                description6 = "Applies shadow to elements.";
-                description7 = "Enables or disables scrolling in charts.";
-                description8 = "Enables or disables zooming in charts.";
-                description9 = "Enables or disables labels for data points.";
-                description10 = "Switch the axes display on or off.";
-                description11 = "Enables or disables data point marker.";
-                description12 = "Enables or disables lighting effects.";
-                description13 = "Deactivates few features to provide performance boost.";
-                description14 = "There are 5 presetted built-in Themes provided ";
+                titleDescription = "Chart headline text settings.";
+                borderDescription = "Change border width and colour.";
+                backgroundDescription = "Change background colour.";
+                crosslinesDescription = "Switch crosslines on or off.";
+                view3dDescription = "Switch the 3D effect on or off.";
+                shadowDescription = "Applies shadow to elements.";
+                scrollbarsDescription = "Enables or disables scrolling in charts.";
+                zoomDescription = "Enables or disables zooming in charts.";
+                labelDescription = "Enables or disables labels for data points.";
+                axisDescription = "Switch the axes display on or off.";
+                markerDescription = "Enables or disables data point marker.";
+                lightingDescription = "Enables or disables lighting effects.";
+                lightWeightDescription = "Deactivates few features to provide performance boost.";
+                themeDescription = "There are 5 presetted built-in Themes provided ";
             }
 
-            (TBTitle.ToolTip as RedToolTip).Title = title1;
-            (TBTitle.ToolTip as RedToolTip).Description = description1;
+            (TBTitle.ToolTip as RedToolTip).Title = titleTitle;
+            (TBTitle.ToolTip as RedToolTip).Description = titleDescription;
 
-            (TBBorder.ToolTip as RedToolTip).Title = title2;
-            (TBBorder.ToolTip as RedToolTip).Description = description2;
+            (TBBorder.ToolTip as RedToolTip).Title = borderTitle;
+            (TBBorder.ToolTip as RedToolTip).Description = borderDescription;
 
-            (TBBackground.ToolTip as RedToolTip).Title = title3;
-            (TBBackground.ToolTip as RedToolTip).Description = description3;
+            (TBBackground.ToolTip as RedToolTip).Title = backgroundTitle;
+            (TBBackground.ToolTip as RedToolTip).Description = backgroundDescription;
 
-            (TBCrosslines.ToolTip as RedToolTip).Title = title4;
-            (TBCrosslines.ToolTip as RedToolTip).Description = description4;
+            (TBCrosslines.ToolTip as RedToolTip).Title = crosslinesTitle;
+            (TBCrosslines.ToolTip as RedToolTip).Description = crosslinesDescription;
 
-            (TBView3d.ToolTip as RedToolTip).Title = title5;
-            (TBView3d.ToolTip as RedToolTip).Description = description5;
+            (TBView3d.ToolTip as RedToolTip).Title = view3dTitle;
+            (TBView3d.ToolTip as RedToolTip).Description = view3dDescription;
 
-            (TBShadow.ToolTip as RedToolTip).Title = title6;
-            (TBShadow.ToolTip as RedToolTip).Description = description6;
+            (TBShadow.ToolTip as RedToolTip).Title = shadowTitle;
+            (TBShadow.ToolTip as RedToolTip).Description = shadowDescription;
 
-            (TBScrollbars.ToolTip as RedToolTip).Title = title7;
-            (TBScrollbars.ToolTip as RedToolTip).Description = description7;
+            (TBScrollbars.ToolTip as RedToolTip).Title = scrollbarsTitle;
+            (TBScrollbars.ToolTip as RedToolTip).Description = scrollbarsDescription;
 
-            (TBZoom.ToolTip as RedToolTip).Title = title8;
-            (TBZoom.ToolTip as RedToolTip).Description = description8;
+            (TBZoom.ToolTip as RedToolTip).Title = zoomTitle;
+            (TBZoom.ToolTip as RedToolTip).Description = zoomDescription;
 
-            (TBLabel.ToolTip as RedToolTip).Title = title9;
-            (TBLabel.ToolTip as RedToolTip).Description = description9;
+            (TBLabel.ToolTip as RedToolTip).Title = labelTitle;
+            (TBLabel.ToolTip as RedToolTip).Description = labelDescription;
 
-            (TBAxis.ToolTip as RedToolTip).Title = title10;
-            (TBAxis.ToolTip as RedToolTip).Description = description10;
+            (TBAxis.ToolTip as RedToolTip).Title = axisTitle;
+            (TBAxis.ToolTip as RedToolTip).Description = axisDescription;
 
-            (TBMarker.ToolTip as RedToolTip).Title = title11;
-            (TBMarker.ToolTip as RedToolTip).Description = description11;
+            (TBMarker.ToolTip as RedToolTip).Title = markerTitle;
+            (TBMarker.ToolTip as RedToolTip).Description = markerDescription;
 
-            (TBLighting.ToolTip as RedToolTip).Title = title12;
-            (TBLighting.ToolTip as RedToolTip).Description = description12;
+            (TBLighting.ToolTip as RedToolTip).Title = lightingTitle;
+            (TBLighting.ToolTip as RedToolTip).Description = lightingDescription;
 
-            (TBLightWeight.ToolTip as RedToolTip).Title = title13;
-            (TBLightWeight.ToolTip as RedToolTip).Description = description13;
+            (TBLightWeight.ToolTip as RedToolTip).Title = lightWeightTitle;
+            (TBLightWeight.ToolTip as RedToolTip).Description = lightWeightDescription;
 
-            (TBTheme.ToolTip as RedToolTip).Title = title14;
-            (TBTheme.ToolTip as RedToolTip).Description = description14;
+            (TBTheme.ToolTip as RedToolTip).Title = themeTitle;
+            (TBTheme.ToolTip as RedToolTip).Description = themeDescription;
         }
 
         void Help_MouseRightButtonDown(object sender, MouseButtonEventArgs e)

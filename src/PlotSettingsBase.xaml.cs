@@ -116,7 +116,7 @@ namespace TelvoVio
             PlotSettingDockPanel.Border.BorderThickness = new Thickness(0);
             PlotSettingDockPanel.HorizontalAlignment = HorizontalAlignment.Right;
             Grid.SetColumn(PlotSettingDockPanel, 3); Grid.SetRow(PlotSettingDockPanel, 0);
-            var ani = new System.Windows.Media.Animation.DoubleAnimation(0, PlotSettingDockPanel.ChartSettingStackPanel.Width, new Duration(TimeSpan.FromMilliseconds(180)));
+            var ani = new System.Windows.Media.Animation.DoubleAnimation(0, PlotSettingDockPanel.ChartSettingStackPanel.Width, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             PlotSettingDockPanel.BeginAnimation(FrameworkElement.WidthProperty, ani);
             OnOpening();
             return PlotSettingDockPanel;
@@ -125,7 +125,7 @@ namespace TelvoVio
         {
             if (PlotSettingDockPanel == null) return;
 
-            var ani = new System.Windows.Media.Animation.DoubleAnimation(PlotSettingDockPanel.ChartSettingStackPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(180)));
+            var ani = new System.Windows.Media.Animation.DoubleAnimation(PlotSettingDockPanel.ChartSettingStackPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             ani.Completed += ChartSettingsMargin_Completed;
             PlotSettingDockPanel.BeginAnimation(FrameworkElement.WidthProperty, ani);
         }
