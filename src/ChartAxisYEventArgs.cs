@@ -1,8 +1,3 @@
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Media.Animation;
-
 namespace TelvoVio {
 	public class ChartAxisYEventArgs {
 		public string Title { get; set; }

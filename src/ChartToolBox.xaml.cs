@@ -107,9 +107,7 @@ namespace TelvoVio
     /// </summary>
     public event ChartToolBoxButtonClickEventHandler ChartToolBoxButtonClick;
 
-    #region public delegate void ChartToolBoxButtonClickEventHandler(object sender, RoutedEventArgs e);
     public delegate void ChartToolBoxButtonClickEventHandler(object sender, RoutedEventArgs e);
-    #endregion public delegate void ChartToolBoxButtonClickEventHandler(object sender, RoutedEventArgs e);
 
     private void OnBtn_Click(object sender, RoutedEventArgs e)
     {
