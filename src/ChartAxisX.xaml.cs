@@ -95,7 +95,7 @@ namespace TelvoVio {
 			e.Handled = true;
 		}
 
-		#region Animations
+		#region PanelBrush
 
 		static public Brush PanelBrush {
 			get { return _PanelBrush; }

@@ -78,7 +78,7 @@ namespace WPF.Controls
 
         protected void OnFlashTerminated(object sender) { if (FlashTerminated != null) FlashTerminated(sender); }
 
-        #region Controle de Flash
+        #region Flash
 
         private System.Timers.Timer UpTimer { get; set; }
         private System.Timers.Timer DownTimer { get; set; }
