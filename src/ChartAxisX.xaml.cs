@@ -73,6 +73,7 @@ namespace TelvoVio {
 		public static void Close() {
 			if (ChartAxisXPanel == null)
 				return;
+			Tools.ToolTipRegionChangeFinished -= ChartAxisXPanel.ToolTip_ToolTipRegionChangeFinished;
 			var animation = new DoubleAnimation(ChartAxisXPanel.ChartAxisDockPanel.Width, 0, 
 				new Duration(System.TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
 			animation.Completed += ChartXAxisMargin_Completed;

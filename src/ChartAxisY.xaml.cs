@@ -114,6 +114,7 @@ namespace TelvoVio
         public static void Close()
         {
             if (ChartAxisYPanel == null) return;
+            Tools.ToolTipRegionChangeFinished -= ChartAxisYPanel.ToolTip_ToolTipRegionChangeFinished;
             DoubleAnimation anim1 = new DoubleAnimation(ChartAxisYPanel.ChartAxisDockPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             anim1.Completed += new EventHandler(ChartYAxisMargin_Completed);
             ChartAxisYPanel.BeginAnimation(ChartAxisYBase.WidthProperty, anim1);

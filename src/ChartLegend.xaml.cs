@@ -124,6 +124,7 @@ namespace TelvoVio
         public static void Close()
         {
             if (ChartSeriesDockPanel == null) return;
+            Tools.ToolTipRegionChangeFinished -= ChartSeriesDockPanel.ToolTip_ToolTipRegionChangeFinished;
             DoubleAnimation da = new DoubleAnimation(ChartSeriesDockPanel.ChartSeriesPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             da.Completed += ChartSeriesMargin_Completed;
             ChartSeriesDockPanel.BeginAnimation(FrameworkElement.WidthProperty, da);

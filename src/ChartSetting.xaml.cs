@@ -134,6 +134,7 @@ namespace TelvoVio
         public static void Close()
         {
             if (ChartSettingDockPanel == null) return;
+            Tools.ToolTipRegionChangeFinished -= ChartSettingDockPanel.ToolTip_ToolTipRegionChangeFinished;
 
             DoubleAnimation da = new DoubleAnimation(ChartSettingDockPanel.ChartSettingStackPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             da.Completed += new EventHandler(ChartSettingsMargin_Completed);

@@ -181,6 +181,7 @@ namespace TelvoVio {
 
     public void SetUseSelection(bool b) {
       BtnUseSelection.IsEnabled    = true;
+      UseSelection                 = b;
     }
 
     public void SetWindowCheckmark(bool b) {

@@ -64,6 +64,10 @@ namespace TelvoVio {
       Tools.ToolTipRegionChangeFinished += new Tools.ToolTipRegionChangedEventHandler(Tools_ToolTipRegionChangeFinished);
       WPF.Controls.Version.OnVersionChanged(this, new WPF.Controls.Version.VersionChangedEventArgs() { IsFreeware = WPF.Controls.Version.IsFreeware });
     }
+
+    public void Dispose() {
+      Tools.ToolTipRegionChangeFinished -= new Tools.ToolTipRegionChangedEventHandler(Tools_ToolTipRegionChangeFinished);
+    }
 /// <summary>
 /// 
 /// </summary>

@@ -124,6 +124,7 @@ namespace TelvoVio
         public static void Close()
         {
             if (PlotSettingDockPanel == null) return;
+            Tools.ToolTipRegionChangeFinished -= PlotSettingDockPanel.ToolTip_ToolTipRegionChangeFinished;
 
             var ani = new System.Windows.Media.Animation.DoubleAnimation(PlotSettingDockPanel.ChartSettingStackPanel.Width, 0, new Duration(TimeSpan.FromMilliseconds(PanelTools.panelAnimationSpeet)));
             ani.Completed += ChartSettingsMargin_Completed;

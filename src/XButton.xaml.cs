@@ -68,8 +68,8 @@ namespace TelvoVio
         {
             InitializeComponent();
             WPF.Controls.Version.VersionChanged += new WPF.Controls.Version.VersionChangedEventHandler(Version_VersionChanged);
-            // the static event holds the button only while it is shown, so a closed window can be collected
-            Loaded += delegate { WPF.Controls.Version.VersionChanged -= Version_VersionChanged; WPF.Controls.Version.VersionChanged += Version_VersionChanged; };
+            // the static event holds the button only while it is shown, and a shown button follows the current version
+            Loaded += delegate { WPF.Controls.Version.VersionChanged -= Version_VersionChanged; WPF.Controls.Version.VersionChanged += Version_VersionChanged; Version_VersionChanged(this, new WPF.Controls.Version.VersionChangedEventArgs() { IsFreeware = WPF.Controls.Version.IsFreeware }); };
             Unloaded += delegate { WPF.Controls.Version.VersionChanged -= Version_VersionChanged; };
         }
 

@@ -59,6 +59,9 @@ namespace TelvoVio
         {
             InitializeComponent();
             WPF.Controls.Version.VersionChanged += new WPF.Controls.Version.VersionChangedEventHandler(Global_VersionChanged);
+            // the static event holds the button only while it is shown, and a shown button follows the current version
+            Loaded += delegate { WPF.Controls.Version.VersionChanged -= Global_VersionChanged; WPF.Controls.Version.VersionChanged += Global_VersionChanged; Global_VersionChanged(this, new WPF.Controls.Version.VersionChangedEventArgs() { IsFreeware = WPF.Controls.Version.IsFreeware }); };
+            Unloaded += delegate { WPF.Controls.Version.VersionChanged -= Global_VersionChanged; };
         }
 
         protected virtual void Global_VersionChanged(object sender, WPF.Controls.Version.VersionChangedEventArgs e)
@@ -165,6 +168,7 @@ namespace TelvoVio
                 this.Dispatcher.BeginInvoke(new Action(() => { IsChecked = true; }));
 
                 UpTimer.Start();
+                if (!LimitTimer.Enabled) UpTimer.Stop(); // the limit passed meanwhile: the flash stays stopped
             }
             catch (Exception)
             {
@@ -178,6 +182,7 @@ namespace TelvoVio
                 this.Dispatcher.BeginInvoke(new Action(() => { IsChecked = false; }));
 
                 DownTimer.Start();
+                if (!LimitTimer.Enabled) DownTimer.Stop(); // the limit passed meanwhile: the flash stays stopped
             }
             catch (Exception)
             {

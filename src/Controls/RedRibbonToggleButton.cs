@@ -21,6 +21,9 @@ namespace WPF.Controls
         public RedRibbonToggleButton() : base()
         {
             Version.VersionChanged += new Version.VersionChangedEventHandler(Global_VersionChanged);
+            // the static event holds the control only while it is shown, and a shown control follows the current version
+            Loaded += delegate { Version.VersionChanged -= Global_VersionChanged; Version.VersionChanged += Global_VersionChanged; Global_VersionChanged(this, new Version.VersionChangedEventArgs() { IsFreeware = Version.IsFreeware }); };
+            Unloaded += delegate { Version.VersionChanged -= Global_VersionChanged; };
             Global_VersionChanged(this, new Version.VersionChangedEventArgs() { IsFreeware = Version.IsFreeware });
         }
 
@@ -130,6 +133,7 @@ namespace WPF.Controls
                 IsChecked = true;
             }));
                 UpTimer.Start();
+                if (!LimitTimer.Enabled) UpTimer.Stop(); // the limit passed meanwhile: the flash stays stopped
             }
             catch (Exception) { }
         }
@@ -140,6 +144,7 @@ namespace WPF.Controls
             {
                 Dispatcher.BeginInvoke(new Action(() => { IsChecked = false; }));
                 DownTimer.Start();
+                if (!LimitTimer.Enabled) DownTimer.Stop(); // the limit passed meanwhile: the flash stays stopped
             }
             catch (Exception) { }
         }

@@ -19,6 +19,9 @@ namespace WPF.Controls
         public RedTextBlock() : base()
         {
             Version.VersionChanged += new Version.VersionChangedEventHandler(Global_VersionChanged);
+            // the static event holds the control only while it is shown, and a shown control follows the current version
+            Loaded += delegate { Version.VersionChanged -= Global_VersionChanged; Version.VersionChanged += Global_VersionChanged; Global_VersionChanged(this, new Version.VersionChangedEventArgs() { IsFreeware = Version.IsFreeware }); };
+            Unloaded += delegate { Version.VersionChanged -= Global_VersionChanged; };
             Global_VersionChanged(this, new Version.VersionChangedEventArgs() { IsFreeware = Version.IsFreeware });
         }
 

@@ -17,6 +17,9 @@ namespace WPF.Controls
         public RedTextBox() : base()
         {
             Version.VersionChanged += new Version.VersionChangedEventHandler(Global_VersionChanged);
+            // the static event holds the control only while it is shown, and a shown control follows the current version
+            Loaded += delegate { Version.VersionChanged -= Global_VersionChanged; Version.VersionChanged += Global_VersionChanged; Global_VersionChanged(this, new Version.VersionChangedEventArgs() { IsFreeware = Version.IsFreeware }); };
+            Unloaded += delegate { Version.VersionChanged -= Global_VersionChanged; };
         }
 
         protected virtual void Global_VersionChanged(object sender, Version.VersionChangedEventArgs e)

@@ -71,7 +71,7 @@ namespace WPF.Controls
                 ToolBarOverflowPanel toolBarOverflowPanel = GetTemplateChild("PART_ToolBarOverflowPanel") as ToolBarOverflowPanel;
                 if (toolBarOverflowPanel != null)
                 {
-                    toolBarOverflowPanel.Background = this.Background;
+                    toolBarOverflowPanel.Background = value ?? this.Background;
                     overflowButton = toolBarOverflowPanel.FindName("OverflowButton") as ToggleButton;
                     if (overflowButton != null)
                     {

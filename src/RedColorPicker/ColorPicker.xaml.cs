@@ -68,6 +68,9 @@ namespace RedColorPicker
             System.ComponentModel.DependencyPropertyDescriptor pd = System.ComponentModel.DependencyPropertyDescriptor.FromProperty(
                 PickColorProperty, typeof(ColorPicker));
             pd.AddValueChanged(this, OnPickColorChanged);
+            // the descriptor holds the picker only while it is shown, so a closed picker can be collected
+            Loaded += delegate { pd.RemoveValueChanged(this, OnPickColorChanged); pd.AddValueChanged(this, OnPickColorChanged); };
+            Unloaded += delegate { pd.RemoveValueChanged(this, OnPickColorChanged); };
         }
 
         protected virtual void OnPickColorChanged(object sender, EventArgs e)
@@ -129,10 +132,14 @@ namespace RedColorPicker
             }
             if (sender != "Slider")
             {
+                // the sliders take the whole colour at once, not a mix of new and old channels
+                bool sliderEventEnabled = IsSliderEventEnabled;
+                IsSliderEventEnabled = false;
                 this.SliderAlpha.Value = c.A;
                 this.SliderRed.Value = c.R;
                 this.SliderGreen.Value = c.G;
                 this.SliderBlue.Value = c.B;
+                IsSliderEventEnabled = sliderEventEnabled;
             }
         }
 
